@@ -33,7 +33,7 @@ public class TimerScript : MonoBehaviour  {
 			}
 		
 		//Check for Countdown to see if timer is less than one
-		else if(seconds<1 && minutes>=0){
+		else if(seconds<1 && minutes>0){
 			minutes--;
 			seconds = 59;
 			} 
