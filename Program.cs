@@ -9,7 +9,6 @@ public static class Program {
 	public const float frame = 0.02f;
 	public static shootBallArcade[] balls;
 	public static shootBallArcade last; // the last shot ball
-	public static Camera cam;
 	public static GameObject basket;
 
 	static T Add<T>(string name) where T : Component, new() => new GameObject(name).AddComponent<T>();
@@ -19,7 +18,7 @@ public static class Program {
 		GameObject.all.Clear();
 		last = null;
 		Screen.height = 1000;
-		cam = Add<Camera>("Camera");
+		var cam = Add<Camera>("Camera");
 		cam.transform.position = new Vector3(0, 2, -8);
 		var shootPos = new GameObject("ShootPos");
 		shootPos.transform.position = new Vector3(0, 1, -5);

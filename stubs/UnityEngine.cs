@@ -119,7 +119,7 @@ namespace UnityEngine {
 		// No parents: local and world angles are one rotation, applied z, then x, then y
 		public Vector3 localEulerAngles { set => q = Euler(value.x, value.y, value.z); }
 		public Vector3 eulerAngles { get {
-			Vector3 f = Turn(V.UnitZ), u = Turn(V.UnitY), r = Turn(V.UnitX);
+			Vector3 f = forward, u = Turn(V.UnitY), r = Turn(V.UnitX);
 			return new Vector3(Deg(MathF.Asin(-f.y)), Deg(MathF.Atan2(f.x, f.z)), Deg(MathF.Atan2(r.y, u.y)));
 		} }
 		public Vector3 forward => Turn(V.UnitZ);
