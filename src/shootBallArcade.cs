@@ -165,7 +165,7 @@ public class shootBallArcade : MonoBehaviour {
 		 transform.Rotate ( 0, touchAngle,  0, Space.Self);
 			// Power runs from 1120 with no drag to 1620 for a drag of full screen height; a 500
 			// pixel drag on a 1000 pixel screen gives 1370.
-			rb.AddForce (transform.forward * (1620 - (500 * (screenHeight-touchDistance)/screenHeight)) * 1);
+			rb.AddForce (transform.forward * (1620 - (500 * (screenHeight-touchDistance)/screenHeight)));
 		 
 	}
 	//Return Ball to be shot again
