@@ -94,8 +94,8 @@ public class shootBallArcade : MonoBehaviour {
 	
 	double distance = Math.Sqrt(xDist * xDist + yDist * yDist + zDist * zDist);
 
-	float distTot=fadeDistance/(float)(distance);
-	source.PlayOneShot(hit, distTot);
+	float volume=fadeDistance/(float)distance;
+	source.PlayOneShot(hit, volume);
 
 	}
 	
